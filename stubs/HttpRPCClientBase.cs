@@ -1,0 +1,19 @@
+// Stand-in for the base class of Tellalio's own RPC client framework, which no registry serves:
+// it only keeps the HttpClient and the logger for the clients that derive from it.
+using System.Net.Http;
+using Microsoft.Extensions.Logging;
+
+namespace Tellalio.Kudmf.RPCClient.Http
+{
+	public abstract class HttpRPCClientBase
+	{
+		protected readonly HttpClient _client;
+		protected readonly ILogger _logger;
+
+		protected HttpRPCClientBase(HttpClient httpClient, ILogger logger)
+		{
+			_client = httpClient;
+			_logger = logger;
+		}
+	}
+}
