@@ -1,5 +1,4 @@
-// Stand-in for the base class of Tellalio's own RPC client framework, which no registry serves:
-// it only keeps the HttpClient and the logger for the clients that derive from it.
+// Stand-in for the base class of Tellalio's RPC client framework, which no registry serves.
 using System.Net.Http;
 using Microsoft.Extensions.Logging;
 
