@@ -7,12 +7,10 @@ namespace Tellalio.Kudmf.RPCClient.Http
 	public abstract class HttpRPCClientBase
 	{
 		protected readonly HttpClient _client;
-		protected readonly ILogger _logger;
 
 		protected HttpRPCClientBase(HttpClient httpClient, ILogger logger)
 		{
 			_client = httpClient;
-			_logger = logger;
 		}
 	}
 }
