@@ -9,13 +9,13 @@ namespace Microsoft.Extensions.DependencyInjection
     /// </summary>
     public static class LeadRPCServiceCollectionExtensions
     {
-	    private static string HeadName = "AppName";
+	    private static string HeaderName = "AppName";
 	    public static IServiceCollection AddLeadRPC(this IServiceCollection services, LeadRPCOptions options)
         {
 	        services.AddHttpClient<ILeadRPCClient, LeadRPCClient>(cfg =>
 	        {
 		        cfg.BaseAddress = new Uri(options.Value.URI);
-		        cfg.DefaultRequestHeaders.Add(HeadName,options.Value.AppName);
+		        cfg.DefaultRequestHeaders.Add(HeaderName,options.Value.AppName);
 		        
 	        });
 	        return services;
