@@ -22,8 +22,7 @@ namespace Tellalio.App.Lead.RPCClient
 			var uri = "rpc/cuslead/v1.0/Lead"+queryParam;
 			var response = await _client.PostAsJsonAsync(uri, input);
 			response.EnsureSuccessStatusCode();
-			var result = await response.Content.ReadAsAsync<CreateLeadRPCOutput>();
-			return result;
+			return await response.Content.ReadAsAsync<CreateLeadRPCOutput>();
 		}
 	    public async Task<GetLeadsWithFieldsRPCOutput> GetLeadsWithFieldsAsync(long tenantId, GetLeadsWithFieldsRPCInput input)
 	    {
@@ -52,7 +51,7 @@ namespace Tellalio.App.Lead.RPCClient
 
 		}
 
-	    public async Task<GetOrCreateLeadRPCOutput> GetOrCreateLeadAsync(long tenantId, Tellalio.App.Lead.RPC.Dto.GetOrCreateLeadRPCInput input)
+	    public async Task<GetOrCreateLeadRPCOutput> GetOrCreateLeadAsync(long tenantId, GetOrCreateLeadRPCInput input)
 	    {
 		    var queryParam = $"?tenantId={tenantId}";
 		    var uri = "rpc/cuslead/v1.0/Lead/getOrCreate"+queryParam;
